@@ -74,9 +74,9 @@ namespace client
 		/// <summary>
 		/// Returns only after the progress dialog has been closed.
 		/// </summary>
-		public void SendFile(Stream fileStream,String name){
+		public bool SendFile(Stream fileStream,String name){
 			TransferingFileObject fileObj=new TransferingFileObject(this,conn,fileStream,name);
-			fileObj.Transfer();
+			return fileObj.Transfer();
 		}
 		
 		public void SendDedication(String utwor, String dla, String od, String txt) {

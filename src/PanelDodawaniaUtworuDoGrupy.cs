@@ -59,7 +59,8 @@ namespace client
 					Console.WriteLine("Wysyłanie: "+fi.Name);
 					// SendFile blocks until the progress dialog closes, so files are sent one at a
 					// time.
-					MainForm.singelton.lc.SendFile(fi.OpenRead(),fi.Name);
+					if(!MainForm.singelton.lc.SendFile(fi.OpenRead(),fi.Name))
+						continue;
 					Console.WriteLine("Dodawanie: "+fi.Name+ " do grupy: "+group);
 					MainForm.singelton.lc.AddUtworToPlaylistGroup(group,fi.Name);
 				}	

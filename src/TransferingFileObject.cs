@@ -37,15 +37,22 @@ namespace client{
 			int ret=conn.StartTransferingFile(sessid,name,length);
 			if(ret<0){
 				Console.WriteLine("Blad:"+ret);
+				stream.Close();
 				return false;
 			}
 
 			StartTransfering st= new StartTransfering(this.KeepTransfering);
-			st.BeginInvoke(null,null);
+			IAsyncResult ar=st.BeginInvoke(null,null);
 			
 			TransferingFileForm form=new TransferingFileForm(this);
 			form.ShowDialog();
-			return true;
+			try{
+				st.EndInvoke(ar);
+			}catch(Exception e){
+				Console.WriteLine("Blad:"+e.Message);
+				return false;
+			}
+			return active;
 
 		}
 
@@ -56,7 +63,7 @@ namespace client{
 				
 				byte[] buf=new byte[BUFFER_SIZE];
 				int pakage;
-
+				try{
 				// Abort stops the loop after the current chunk, but EndTransferingFile is still
 				// called to close the partial upload.
 				while(active && (pakage=stream.Read(buf,0,BUFFER_SIZE))!=0){
@@ -67,8 +74,11 @@ namespace client{
 				conn.EndTransferingFile(sessid,name);
 			
 				Console.WriteLine("Koniec wysylania");
+				}finally{
+				stream.Close();
 				// -1 from State() marks a finished upload, distinct from any byte count.
 				transfered=-1;
+				}
 		}
 
 		public long Size(){ return length;}

@@ -44,12 +44,13 @@ public class ClientTests
 	{
 		byte[] dane=new byte[10000];
 		new Random(1).NextBytes(dane);
-		Zaloguj().SendFile(new MemoryStream(dane),"wyslany.mp3");
+		Assert.True(Zaloguj().SendFile(new MemoryStream(dane),"wyslany.mp3"));
 		Assert.Equal(dane,serwer.utwory["wyslany.mp3"]);
 		Assert.Contains(Zaloguj().GetUtwors(),u => u.name=="wyslany.mp3" && u.size==10000);
 
 		new LanConnector(adres).SendFile(new MemoryStream(dane),"odrzucony.mp3");
 		Assert.False(serwer.utwory.ContainsKey("odrzucony.mp3"));
+		Assert.False(Zaloguj().SendFile(new FileStream(Path.GetTempFileName(),FileMode.Open,FileAccess.Write),"blad.mp3"));
 	}
 
 	[Fact]
