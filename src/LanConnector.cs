@@ -30,11 +30,10 @@ namespace client
 		{
 			LanConnector.singelton=this;
 			this.address=address;
-		    Type objtype = typeof(IConnection);
 		    // GetObject only builds a proxy. Ping is the first call that actually reaches the
 		    // server.
 		    conn=(IConnection)Activator.GetObject(
-		       objtype,"http://"+address+"/conn");
+		       typeof(IConnection),"http://"+address+"/conn");
 		    conn.Ping();
 		}
 		
@@ -42,19 +41,16 @@ namespace client
 		/// Builds a new proxy on every call.
 		/// </summary>
 		public IConfig GetConfig(){
-		    Type objtype = typeof(IConfig);
-		    IConfig cfg=(IConfig)Activator.GetObject(
-		       objtype,"http://"+address+"/config");
-		    return cfg;
+		    return (IConfig)Activator.GetObject(
+		       typeof(IConfig),"http://"+address+"/config");
 		}
 		
 		/// <summary>
 		/// Replaces the proxy and logs in again with the stored credentials, so sessid changes.
 		/// </summary>
 		public void Restart(){
-		    Type objtype = typeof(IConnection);
 		    conn=(IConnection)Activator.GetObject(
-		       objtype,"http://"+address+"/conn");
+		       typeof(IConnection),"http://"+address+"/conn");
 			sessid=conn.Login(login,password);
 		    conn.Ping();
 		}

@@ -44,8 +44,7 @@ namespace client{
 			StartTransfering st= new StartTransfering(this.KeepTransfering);
 			IAsyncResult ar=st.BeginInvoke(null,null);
 			
-			TransferingFileForm form=new TransferingFileForm(this);
-			form.ShowDialog();
+			new TransferingFileForm(this).ShowDialog();
 			try{
 				st.EndInvoke(ar);
 			}catch(Exception e){
