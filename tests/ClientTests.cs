@@ -46,7 +46,7 @@ public class ClientTests
 		new Random(1).NextBytes(dane);
 		Assert.True(Zaloguj().SendFile(new MemoryStream(dane),"wyslany.mp3"));
 		Assert.Equal(dane,serwer.utwory["wyslany.mp3"]);
-		Assert.Contains(Zaloguj().GetUtwors(),u => u.name=="wyslany.mp3" && u.size==10000);
+		Assert.Contains(Zaloguj().GetUtwors(),u => u.name=="wyslany.mp3" && u.size==dane.Length);
 
 		new LanConnector(adres).SendFile(new MemoryStream(dane),"odrzucony.mp3");
 		Assert.False(serwer.utwory.ContainsKey("odrzucony.mp3"));
@@ -116,7 +116,7 @@ public class ClientTests
 	public void Tryby()
 	{
 		IConfig ic=Zaloguj().GetConfig();
-		client.Configuration c=new client.Configuration(ic);
+		Configuration c=new Configuration(ic);
 		c.tryb=1;
 		c.Save();
 		Assert.Equal("dlugaPrzerwa",ic.GetTrybString());
